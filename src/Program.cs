@@ -15,7 +15,17 @@ namespace DorreTor
                 Label label = new Label { Dock = DockStyle.Top };
                 form.Controls.Add(label);
                 form.Controls.Add(progressBar);
-                form.Shown += async (s, e) => await new download().downloadSourceForge(progressBar, label, args[0], args[1], args[2]);
+                form.Shown += async (s, e) =>
+                {
+                    try
+                    {
+                        await new download().downloadSourceForge(progressBar, label, args[0], args[1], args[2]);
+                    }
+                    catch (Exception)
+                    {
+                        Environment.ExitCode = 1;
+                    }
+                };
                 Application.Run(form);
             }
             else if (args.Length == 2 && args[0] == "klasorsil")

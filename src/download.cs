@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Net;
 using System.IO.Compression;
@@ -17,6 +18,7 @@ namespace DorreTor
             {
                     using (WebClient client = new WebClient())
                     {
+                        Task cikarma = Task.CompletedTask;
                         client.DownloadProgressChanged += (s, e) =>
                         {
                             progressBar.Value = e.ProgressPercentage;
@@ -24,7 +26,7 @@ namespace DorreTor
                             label.Text = e.ProgressPercentage.ToString() + "%";
                         };
 
-                        client.DownloadFileCompleted += async (s, e) =>
+                        Func<object, AsyncCompletedEventArgs, Task> tamamlandi = async (s, e) =>
                         {
                             if (e.Error != null)
                             {
@@ -47,14 +49,18 @@ namespace DorreTor
                                 }
                             }
                         };
+                        client.DownloadFileCompleted += (s, e) => cikarma = tamamlandi(s, e);
 
                         Console.WriteLine("İndirme başlıyor...");
                         await client.DownloadFileTaskAsync(new Uri(indirmeUrl), kaydetmeYolu);
+                        await cikarma;
                     }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Hata oluştu: " + ex.Message);
+                label.Text = "Hata oluştu: " + ex.Message;
+                throw;
             }
         }
     }

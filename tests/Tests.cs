@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DorreTor;
 using Xunit;
@@ -10,13 +11,14 @@ public class Tests
 {
     private readonly string kok = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
-    private static void Bekle(StringWriter cikti, string metin)
+    private static Task Bekle(Task gorev)
     {
         Assert.True(SpinWait.SpinUntil(() =>
         {
             Application.DoEvents();
-            return cikti.ToString().Contains(metin);
+            return gorev.IsCompleted;
         }, 10000));
+        return gorev;
     }
 
     [Fact]
@@ -32,14 +34,18 @@ public class Tests
         ProgressBar progressBar = new ProgressBar();
         Label label = new Label();
 
-        new download().downloadSourceForge(progressBar, label, url, Path.Combine(kok, "indirilen.zip"), Path.Combine(kok, "cikan"));
-        Bekle(cikti, "Dosyalar başarıyla çıkarıldı.");
+        Assert.Equal(TaskStatus.RanToCompletion, Bekle(new download().downloadSourceForge(progressBar, label, url, Path.Combine(kok, "indirilen.zip"), Path.Combine(kok, "cikan"))).Status);
+        Assert.Contains("Dosyalar başarıyla çıkarıldı.", cikti.ToString());
         Assert.Equal("merhaba", File.ReadAllText(Path.Combine(kok, "cikan", "alt", "a.txt")));
         Assert.Equal(100, progressBar.Value);
         Assert.Equal("Dosyalar çıkarılıyor.", label.Text);
 
-        new download().downloadSourceForge(progressBar, label, url, Path.Combine(kok, "indirilen.bin"), Path.Combine(kok, "cikmayan"));
-        Bekle(cikti, "bir ZIP dosyası değil.");
+        Assert.True(Bekle(new download().downloadSourceForge(progressBar, label, url, Path.Combine(kok, "indirilen.zip"), Path.Combine(kok, "cikan"))).IsFaulted);
+        Assert.StartsWith("Hata oluştu: ", label.Text);
+        Assert.True(Bekle(new download().downloadSourceForge(progressBar, label, url + "x", Path.Combine(kok, "yok.zip"), Path.Combine(kok, "yok"))).IsFaulted);
+
+        Assert.Equal(TaskStatus.RanToCompletion, Bekle(new download().downloadSourceForge(progressBar, label, url, Path.Combine(kok, "indirilen.bin"), Path.Combine(kok, "cikmayan"))).Status);
+        Assert.Contains("bir ZIP dosyası değil.", cikti.ToString());
         Assert.True(File.Exists(Path.Combine(kok, "indirilen.bin")));
         Assert.False(Directory.Exists(Path.Combine(kok, "cikmayan")));
     }
