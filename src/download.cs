@@ -1,10 +1,8 @@
-using Microsoft.Win32;
 using System;
 using System.ComponentModel;
 using System.IO;
 using System.Net;
 using System.IO.Compression;
-using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
