@@ -38,13 +38,13 @@ namespace DorreTor
             {
                 File.Delete(dosyaYolu);
                 sonuc = "Dosya silindi";
-               
             }
             else
             {
                 sonuc = "Dosya bulunamadı";
                 Console.WriteLine($"Dosya bulunamadı: {dosyaYolu}");
-            }return sonuc;
+            }
+            return sonuc;
         }
     }
 }
